@@ -14,6 +14,7 @@ namespace PriviZo.ThreeDChart.Tests
         private const string Chart = "assets/Resources/chart/";
         private const string Cursor = Chart + "InputField/select.png";
         private const string ControlPrefab = Chart + "控件-资源.prefab";
+        private static readonly string BundleFolder = Directory.CreateTempSubdirectory("ChartConfigTests").FullName;
 
         private static readonly string[] MaterialNames =
         {
@@ -36,7 +37,7 @@ namespace PriviZo.ThreeDChart.Tests
         /// </summary>
         private static string WriteBundle(params string[] leftOut)
         {
-            string path = Path.Combine(Path.GetTempPath(), "ChartConfigTests-" + string.Join("-", leftOut) + ".bundle");
+            string path = Path.Combine(BundleFolder, "chart-" + string.Join("-", leftOut) + ".bundle");
             string[] names = Array.FindAll(MaterialNames, name => Array.IndexOf(leftOut, name) < 0);
             File.WriteAllLines(path, Array.ConvertAll(names, name => Chart + name + ".mat"));
             File.AppendAllLines(path, new[] { Cursor, ControlPrefab });

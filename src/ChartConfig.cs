@@ -302,8 +302,9 @@ namespace PriviZo.ThreeDChart
         public void LoadAssets(string path)
         {
             // Loading runs at most once. While a bundle reference is held, later calls are
-            // ignored, including calls with a different path.
-            if (_assetbundle == null)
+            // ignored, including calls with a different path. The reference itself is tested:
+            // Unload destroys the bundle, and a destroyed object compares equal to null.
+            if (ReferenceEquals(_assetbundle, null))
             {
                 _assetPath = path;
                 _assetbundle = AssetBundle.LoadFromFile(_assetPath);

@@ -51,12 +51,13 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Releases the bundle's list, so nothing more loads from it. The objects already loaded
-        /// stay, and the bundle object itself is not destroyed.
+        /// Releases the bundle's list, so nothing more loads from it, and destroys the bundle
+        /// object, as the engine does. The objects already loaded stay.
         /// </summary>
         public void Unload(bool unloadAllLoadedObjects)
         {
             _assetNames = null;
+            Destroy(this);
         }
     }
 

@@ -129,8 +129,8 @@ namespace PriviZo.ThreeDChart
 
         public static Texture2D CursorTexture
         {
-            get { return ChartConfig._cursorTexture; }
-            set { ChartConfig._cursorTexture = value; }
+            get { return _cursorTexture; }
+            set { _cursorTexture = value; }
         }
 
         #region AssetBundle
@@ -411,8 +411,7 @@ namespace PriviZo.ThreeDChart
 
         public static T GetAsset<T>(AssetBundle assetbundle, String name) where T : UnityEngine.Object
         {
-            T t;
-            t = default(T);
+            T t = default(T);
             // If the name is not in the bundle, the result stays default(T), which is null. The
             // material loader checks for this before copying.
             if (assetbundle.Contains(name))
